@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Logo letters. _tsElements needs at least four entries for the Chinese sprite swap.
+/// </summary>
+public class LogoManager : MonoSingleton<LogoManager> 
+{
+	[SerializeField] TweenScale2dtk[] _tsElements;
+	tk2dSprite _colorSprite;
+	public override void Init () {
+		base.Init ();
+		if(Application.systemLanguage == SystemLanguage.ChineseSimplified){
+			_tsElements[0].GetComponent<tk2dSprite>().SetSprite("logoletterCh_Y");
+			_tsElements[1].GetComponent<tk2dSprite>().SetSprite("logoletterCh_O");
+			_tsElements[2].GetComponent<tk2dSprite>().SetSprite("logoletterCh_P");
+			_tsElements[3].GetComponent<tk2dSprite>().SetSprite("logoletterCh_S");
+		}else if(Application.systemLanguage == SystemLanguage.ChineseTraditional || Application.systemLanguage  == SystemLanguage.Chinese ){
+			_tsElements[0].GetComponent<tk2dSprite>().SetSprite("logoletterCh_Y");
+			_tsElements[1].GetComponent<tk2dSprite>().SetSprite("logoletterCh_O");
+			_tsElements[2].GetComponent<tk2dSprite>().SetSprite("logoletterCh_P_T");
+			_tsElements[3].GetComponent<tk2dSprite>().SetSprite("logoletterCh_S");
+		}
+	}
+
+
+	public void SetColor(){
+	}
+
+	public void ShowLogo(){
+		MonoSingleton<SoundController>.Instance.PlayClip(1);
+		foreach (var element in _tsElements) {
+			element.PlayForward();
+		}
+	}
+
+	public void HideLogo(){
+		foreach (var element in _tsElements) {
+			element.PlayReverse();
+		}
+	}
+}
