@@ -23,18 +23,23 @@ public static class Commands
         "MainMenu", "ScoreMenu", "GoldMenu", "SettingMenu", "HowtoMenu", "AboutMenu", "EarnGoldMenu", "SkinMenu", "GameMenu", "RemoveUpRowMenu", "DebugMenu"
     };
 
-    /// <summary>Active, and under no panel parked off screen (y 30, or 100, 100, 100).</summary>
-    static bool OnScreen(string name)
+    /// <summary>Active, not tweened down to nothing, and under no panel parked off screen (y 30 or more).</summary>
+    public static bool OnScreen(string name)
     {
         GameObject go = GameObject.Find(name);
-        for (Transform t = go != null ? go.transform : null; t != null; t = t.parent)
+        tk2dSprite sprite = go != null ? go.GetComponent<tk2dSprite>() : null;
+        if (go == null || (sprite != null && sprite.scale.x == 0f))
         {
-            if (t.localPosition.y >= 30f)
+            return false;
+        }
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            if (t.localPosition.y >= 30f || t.localScale.x == 0f)
             {
                 return false;
             }
         }
-        return go != null;
+        return true;
     }
 
     /// <summary>Runs one command; returns an error line, or null when it ran.</summary>
@@ -80,7 +85,7 @@ public static class Commands
     static string Press(string name)
     {
         GameObject button = GameObject.Find(name);
-        tk2dUIItem item = button != null ? button.GetComponent<tk2dUIItem>() : null;
+        tk2dUIItem item = OnScreen(name) ? button.GetComponent<tk2dUIItem>() : null;
         if (item == null)
         {
             return "error: no button named '" + name + "' on screen";

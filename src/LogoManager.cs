@@ -23,7 +23,12 @@ public class LogoManager : MonoSingleton<LogoManager>
 	}
 
 
+	/// <summary>
+	/// After every round one logo letter, picked at random, takes a random element colour.
+	/// </summary>
 	public void SetColor(){
+		_colorSprite = _tsElements[Random.Range(0,_tsElements.Length)].GetComponent<tk2dSprite>();
+		_colorSprite.color = MonoSingleton<GUIColorize>.Instance.elements[Random.Range(0,MonoSingleton<GUIColorize>.Instance.elements.Length)];
 	}
 
 	public void ShowLogo(){

@@ -1,0 +1,96 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// Plays the game through the host's scene and commands, as a player would.
+/// </summary>
+static class Play
+{
+    public static void Launch(SystemLanguage language = SystemLanguage.English)
+    {
+        GameScene.Start(language);
+        Host.Wait(1.5f);
+    }
+
+    /// <summary>Launches again on the same device: the stored prefs stay.</summary>
+    public static void Relaunch()
+    {
+        SceneManager.LoadScene(0);
+        Host.Wait(1.5f);
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Assert.Null(Commands.Run(command));
+        }
+    }
+
+    /// <summary>A normal round (the tutorial already played), with the field built.</summary>
+    public static void Round(int startingState = 1)
+    {
+        EncryptedPlayerPrefs.SetInt("TutorialGame", 1);
+        FieldGenerator.Instance.StartingState = (FieldElement.EState)startingState;
+        Do("press Btn_Play", "wait 3.5");
+    }
+
+    /// <summary>Taps and waits for the merge, the fall and the refill.</summary>
+    public static void Tap(int row, int column)
+    {
+        Do(string.Format("tap {0} {1}", row, column), "wait 3");
+    }
+
+    public static int Pref(string key)
+    {
+        return EncryptedPlayerPrefs.GetInt(key);
+    }
+
+    public static T Get<T>(string name)
+    {
+        return GameObject.Find(name).GetComponent<T>();
+    }
+
+    public static string Text(string name)
+    {
+        return Get<tk2dTextMesh>(name).text;
+    }
+
+    public static string[] Records()
+    {
+        return Host.TakeRecords();
+    }
+
+    /// <summary>The field by element state, top row first, rows split by '/', '.' for empty.</summary>
+    public static string Field()
+    {
+        FieldElement[,] field = FieldGenerator.Instance.fieldElements;
+        return string.Join("/", Enumerable.Range(0, field.GetLength(0)).Reverse().Select(row =>
+            string.Concat(Enumerable.Range(0, field.GetLength(1)).Select(column =>
+                field[row, column] == null ? "." : ((int)field[row, column].State).ToString()))));
+    }
+
+    /// <summary>Sets the states of the field's elements, top row first, as Field() reads them.</summary>
+    public static void SetField(string rows)
+    {
+        FieldElement[,] field = FieldGenerator.Instance.fieldElements;
+        string[] lines = rows.Split('/');
+        for (int i = 0; i < lines.Length; i++)
+        {
+            for (int column = 0; column < lines[i].Length; column++)
+            {
+                FieldElement element = field[lines.Length - 1 - i, column];
+                if (lines[i][column] == '.')
+                {
+                    Assert.Null(element);
+                }
+                else
+                {
+                    element.State = (FieldElement.EState)(lines[i][column] - '0');
+                }
+            }
+        }
+    }
+}
