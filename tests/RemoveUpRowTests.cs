@@ -1,0 +1,59 @@
+using UnityEngine;
+using Xunit;
+
+public class RemoveUpRowTests
+{
+    /// <summary>A hard round whose first tap leaves elements in the top row.</summary>
+    static void RoundWithTheTopRowTaken()
+    {
+        EncryptedPlayerPrefs.SetInt("HardModeEnable", 1);
+        Play.Do("press Btn_Hard", "wait 1");
+        Play.Round();
+        Play.Tap(0, 0);
+        Assert.Equal("..11/1.11/1111/2111", Play.Field());
+        Assert.True(Commands.OnScreen("Btn_RemoveUpRow"));
+    }
+
+    [Fact]
+    public void ThePacmanClearsTheTopRowForGoldAndPlayResumesWhenItHasFinished()
+    {
+        Play.Launch();
+        EncryptedPlayerPrefs.SetInt("Gold", 60);
+        EncryptedPlayerPrefs.SetInt("OpenSkins", GameScene.TotalSkins);
+        Play.Relaunch();
+        RoundWithTheTopRowTaken();
+
+        Play.Do("press Btn_RemoveUpRow", "wait 1");
+        Assert.True(Commands.OnScreen("Btn_RemoveForGold") && Commands.OnScreen("Btn_Video_Right"));
+        Assert.False(Commands.OnScreen("Btn_Video_Center"));
+        Play.Do("press Btn_RemoveForGold", "wait 1.5");
+        Assert.Equal(11, Play.Pref("Gold"));
+        Assert.False(FieldGenerator.play);
+        Play.Do("wait 2");
+        Assert.Equal("..../1.11/1111/2111", Play.Field());
+        Assert.Equal(new Vector3(1000, 1000, 1000), GameObject.Find("Pacman").transform.localPosition);
+        Assert.True(FieldGenerator.play);
+        Assert.Contains("sound: stopped clip 15", Play.Records());
+    }
+
+    [Fact]
+    public void AVideoRemovesTheRowOnceARoundAndANewRoundAllowsItAgain()
+    {
+        Play.Launch();
+        RoundWithTheTopRowTaken();
+        Play.Do("press Btn_RemoveUpRow", "wait 1");
+        Assert.False(Commands.OnScreen("Btn_RemoveForGold"));
+        Play.Do("press Btn_Video_Center", "wait 3.5");
+        Assert.Contains("ad: rewarded video shown", Play.Records());
+        Assert.Equal("..../1.11/1111/2111", Play.Field());
+
+        Play.Tap(1, 1);
+        Assert.Contains('1', Play.Field().Split('/')[0]);
+        Assert.False(Commands.OnScreen("Btn_RemoveUpRow"));
+
+        Play.Do("press Btn_Settings", "wait 1", "press Btn_Exit", "wait 2");
+        Play.Round();
+        Play.Tap(0, 0);
+        Assert.True(Commands.OnScreen("Btn_RemoveUpRow"));
+    }
+}
