@@ -436,6 +436,8 @@ public class SkinManager : MonoSingleton<SkinManager> {
             _skinSmallSprite.transform.localPosition = new Vector3(0, getSkinOffset(_currentSkin) * .75f, 0);
 
             _skinCounter.SetText(_openSkins, _totalSkins);
+            // The gold was spent before the index moved; the counter now shows the next skin's price.
+            GUIController.Instance.UpdateGold(0);
 
             Transform skin = _tsSkins[_currentSkin].transform;
             // The handler is added only when a skin is bought, because locked slots never got one

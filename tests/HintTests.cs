@@ -21,7 +21,7 @@ public class HintTests
         Play.Do("wait 3");
         Assert.NotNull(GameObject.Find("Hint2"));
 
-        Play.Do("press Btn_Settings", "wait 1", "press Btn_Exit", "wait 2");
+        Play.Exit();
         Assert.Equal(1, Play.Pref("TutorialGame"));
         Assert.Null(GameObject.Find("Hint2"));
         Assert.Equal(8.55f, GameObject.Find("Counter_Score").transform.localPosition.y);
@@ -75,7 +75,7 @@ public class HintTests
         Assert.NotNull(GameObject.Find("Help_Pacman"));
         Assert.Equal(4, Play.Pref("PacmanHelp"));
 
-        Play.Do("press Btn_Settings", "wait 1", "press Btn_Exit", "wait 2");
+        Play.Exit();
         Assert.Equal(4, Play.Pref("PacmanHelp"));
     }
 }

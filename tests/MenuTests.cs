@@ -119,11 +119,11 @@ public class MenuTests
 
         Play.Do("press Btn_Play", "wait 3.5");
         Play.Tap(0, 1);
-        Play.Do("press Btn_Settings", "wait 1", "press Btn_Exit", "wait 2");
+        Play.Exit();
         Assert.Contains("score: 1 to " + GPGSIds.leaderboard_leaderboard__easy, Play.Records());
 
         Play.Round();
-        Play.Do("press Btn_Settings", "wait 1", "press Btn_Exit", "wait 2");
+        Play.Exit();
         Assert.DoesNotContain(Play.Records(), r => r.StartsWith("score: "));
     }
 }

@@ -29,12 +29,21 @@ static class Play
         }
     }
 
-    /// <summary>A normal round (the tutorial already played), with the field built.</summary>
+    /// <summary>
+    /// A normal round (the tutorial already played), with the field built; started with the mini
+    /// play button where an offer has taken the big one's place.
+    /// </summary>
     public static void Round(int startingState = 1)
     {
         EncryptedPlayerPrefs.SetInt("TutorialGame", 1);
         FieldGenerator.Instance.StartingState = (FieldElement.EState)startingState;
-        Do("press Btn_Play", "wait 3.5");
+        Do(Commands.OnScreen("Btn_Play") ? "press Btn_Play" : "press Btn_PlayMini", "wait 3.5");
+    }
+
+    /// <summary>Ends the round through the settings' exit button and waits for the menus.</summary>
+    public static void Exit()
+    {
+        Do("press Btn_Settings", "wait 1", "press Btn_Exit", "wait 2");
     }
 
     /// <summary>Taps and waits for the merge, the fall and the refill.</summary>

@@ -51,7 +51,7 @@ public class RemoveUpRowTests
         Assert.Contains('1', Play.Field().Split('/')[0]);
         Assert.False(Commands.OnScreen("Btn_RemoveUpRow"));
 
-        Play.Do("press Btn_Settings", "wait 1", "press Btn_Exit", "wait 2");
+        Play.Exit();
         Play.Round();
         Play.Tap(0, 0);
         Assert.True(Commands.OnScreen("Btn_RemoveUpRow"));

@@ -65,7 +65,7 @@ public class RoundTests
     {
         Play.Launch();
         Play.Round();
-        Play.Do("press Btn_Settings", "wait 1", "press Btn_Exit", "wait 2");
+        Play.Exit();
         Assert.Equal(GUIController.Menu.MainMenu, GUIController.Instance.CurrentMenu);
         Assert.Equal(1, Play.Pref("HardModeEnable"));
         Assert.Equal(1, Play.Pref("PacmanHelp"));
