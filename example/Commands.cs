@@ -128,9 +128,14 @@ public static class Commands
     {
         int whole;
         float number;
+        bool flag;
         if (argument == null)
         {
             return null;
+        }
+        if (bool.TryParse(argument, out flag))
+        {
+            return flag;
         }
         if (int.TryParse(argument, NumberStyles.Integer, CultureInfo.InvariantCulture, out whole))
         {
