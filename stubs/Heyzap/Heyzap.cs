@@ -17,6 +17,13 @@ namespace Heyzap
             Host.Record("ad", "started");
         }
 
+        internal static void Forget()
+        {
+            started = false;
+            HZInterstitialAd.Forget();
+            HZIncentivizedAd.Forget();
+        }
+
         public static void ShowMediationTestSuite() { Host.Record("ad", "mediation test suite"); }
     }
 
@@ -27,6 +34,7 @@ namespace Heyzap
         static AdDisplayListener _listener;
         static bool _loaded;
 
+        internal static void Forget() { _loaded = false; }
         public static void SetDisplayListener(AdDisplayListener listener) { _listener = listener; }
         public static void Fetch() { _loaded = HeyzapAds.started; }
         public static bool IsAvailable() { return _loaded; }
@@ -51,6 +59,7 @@ namespace Heyzap
         static AdDisplayListener _listener;
         static bool _loaded;
 
+        internal static void Forget() { _loaded = false; }
         public static void SetDisplayListener(AdDisplayListener listener) { _listener = listener; }
         public static void Fetch() { _loaded = HeyzapAds.started; }
         public static bool IsAvailable() { return _loaded; }

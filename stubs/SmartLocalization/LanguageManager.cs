@@ -42,6 +42,8 @@ namespace SmartLocalization
             }
         }
 
+        internal static void Forget() { _instance = null; }
+
         static string PathOf(string languageCode)
         {
             return Path.Combine(AppContext.BaseDirectory, "Localization", "Language." + languageCode + ".resx");

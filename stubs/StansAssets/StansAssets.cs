@@ -37,6 +37,8 @@ public class MobileNativeMessage
         Host.Record("alert", title + ": " + message + " [" + ok + "]");
     }
 
+    internal static void Forget() { _shown = null; }
+
     /// <summary>The player taps the shown alert's button; false when no alert has that button.</summary>
     public static bool Press(string button)
     {

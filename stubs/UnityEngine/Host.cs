@@ -37,13 +37,20 @@ namespace UnityEngine
             _scenes[buildIndex]();
         }
 
-        /// <summary>Forgets every object, record, stored pref and clock reading: a fresh device.</summary>
+        /// <summary>
+        /// Forgets every object, record, stored pref and clock reading, and what the plug-ins held:
+        /// a fresh device.
+        /// </summary>
         public static void Reset()
         {
             Scene.Clear();
             _records.Clear();
             PlayerPrefs.DeleteAll();
             Time.now = 0;
+            SmartLocalization.LanguageManager.Forget();
+            Heyzap.HeyzapAds.Forget();
+            AlvaraPushPlatUnity.initialized = false;
+            MobileNativeMessage.Forget();
         }
 
         public static void Frame() { Scene.Frame(FrameTime); }

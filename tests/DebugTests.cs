@@ -1,0 +1,92 @@
+using UnityEngine;
+using Xunit;
+
+public class DebugTests
+{
+    static void Type(string input, string text)
+    {
+        Play.Get<tk2dUITextInput>(input).Text = text;
+    }
+
+    [Fact]
+    public void TheDebugMenuOpensClosesAndAppliesTheVideoRewardSettings()
+    {
+        Play.Launch();
+        Play.Do("press Btn_OpenDebug", "wait 1");
+        Assert.Equal(new Vector3(0f, 0f, -8f), GameObject.Find("DebugMenu").transform.localPosition);
+        Type("Input_VideoGames", "0");
+        Type("Input_VideoMin", "20");
+        Type("Input_VideoMax", "80");
+        Type("Input_VideoStep", "15");
+        Play.Do("press Btn_ApplyVideoReward", "wait 1", "press Btn_CloseDebug", "wait 1");
+        Assert.Equal(30f, GameObject.Find("DebugMenu").transform.localPosition.y);
+
+        Play.Round();
+        Play.Exit();
+        Play.Do("press Btn_Big_Video", "wait 1");
+        Assert.Equal(50, Play.Pref("Gold"));
+        Assert.Equal(35, Play.Pref("VideoReward"));
+    }
+
+    [Fact]
+    public void ABadNumberIsAnErrorLineAndTheRunGoesOn()
+    {
+        Play.Launch();
+        Type("Input_VideoGames", "two");
+        Play.Do("press Btn_OpenDebug", "wait 1", "press Btn_ApplyVideoReward", "wait 1");
+        Assert.Contains(Play.Records(), r => r.StartsWith("exception: FormatException"));
+        Play.Do("press Btn_CloseDebug", "wait 1", "press Btn_Play", "wait 3.5");
+        Assert.Equal(GUIController.EGameState.Game, GUIController.Instance.GameState);
+    }
+
+    [Fact]
+    public void OpenSkinsIsCappedAtTheTotalAndReloadsAndAnEmptyInputDoesNothing()
+    {
+        Play.Launch();
+        Type("Input_OpenSkins", "");
+        Play.Do("press Btn_OpenDebug", "wait 1", "press Btn_OpenSkins", "wait 1");
+        Assert.Equal(1, Play.Pref("OpenSkins"));
+        Assert.Equal(new Vector3(0f, 0f, -8f), GameObject.Find("DebugMenu").transform.localPosition);
+
+        Type("Input_OpenSkins", "99");
+        Play.Do("press Btn_OpenSkins", "wait 1.5");
+        Assert.Equal(GameScene.TotalSkins, Play.Pref("OpenSkins"));
+        Assert.Equal("6/6", Play.Text("Counter_Skins"));
+        Assert.Equal(30f, GameObject.Find("DebugMenu").transform.localPosition.y);
+    }
+
+    [Fact]
+    public void ResetAllDataClearsThePrefsAndStartsAsOnAFirstLaunch()
+    {
+        Play.Launch();
+        EncryptedPlayerPrefs.SetInt("Gold", 70);
+        EncryptedPlayerPrefs.SetInt("TutorialGame", 1);
+        Play.Do("press Btn_OpenDebug", "wait 1", "press Btn_ResetAllData", "wait 1.5");
+        Assert.Equal(0, Play.Pref("Gold"));
+        Assert.Equal(0, Play.Pref("TutorialGame"));
+        Assert.Equal(GameScene.TotalSkins, Play.Pref("TotalSkins"));
+        Assert.Equal("0/30", Play.Text("Counter_Gold"));
+    }
+
+    [Fact]
+    public void TheDropdownSetsTheStartingStateAndTheFastGameOverButtonFollowsTheRound()
+    {
+        Play.Launch();
+        EncryptedPlayerPrefs.SetInt("TutorialGame", 1);
+        Play.Do("send DropDown_StartingState ItemSelected 4", "send Debug OnPlay", "press Btn_Play", "wait 3.5");
+        Assert.Equal("..../..../5555/5555/5555", Play.Field());
+        Play.Do("press Btn_FastGameOver", "wait 2", "send Debug GameOver");
+        Assert.Equal(GUIController.EGameState.Menu, GUIController.Instance.GameState);
+        Assert.Null(GameObject.Find("Btn_FastGameOver"));
+    }
+
+    [Fact]
+    public void ShowVideoAdsShowsThePlaceholderForThreeSeconds()
+    {
+        Play.Launch();
+        Play.Do("send DebugShowVideo ShowVideoAds", "wait 2.9");
+        Assert.Equal(new Vector3(0f, 0f, -7f), GameObject.Find("DebugShowVideo").transform.localPosition);
+        Play.Do("wait 0.2");
+        Assert.Equal(new Vector3(100f, 100f, 100f), GameObject.Find("DebugShowVideo").transform.localPosition);
+    }
+}
