@@ -8,23 +8,13 @@ public class TweenAlphaText : UITweener
     public float from = 1f;
     public float to = 1f;
 
-    private TextMesh _target;
-
     public float value
     {
-        get { return Target.color.a; }
-        set { Target.color = new Color(Target.color.r, Target.color.g, Target.color.b, value); }
-    }
-
-    private TextMesh Target
-    {
-        get
+        get { return GetComponent<TextMesh>().color.a; }
+        set
         {
-            if (_target == null)
-            {
-                _target = GetComponent<TextMesh>();
-            }
-            return _target;
+            TextMesh target = GetComponent<TextMesh>();
+            target.color = new Color(target.color.r, target.color.g, target.color.b, value);
         }
     }
 

@@ -8,23 +8,13 @@ public class TweenAlphaTexttk2d : UITweener
     public float from = 1f;
     public float to = 1f;
 
-    private tk2dTextMesh _target;
-
     public float value
     {
-        get { return Target.color.a; }
-        set { Target.color = new Color(Target.color.r, Target.color.g, Target.color.b, value); }
-    }
-
-    private tk2dTextMesh Target
-    {
-        get
+        get { return GetComponent<tk2dTextMesh>().color.a; }
+        set
         {
-            if (_target == null)
-            {
-                _target = GetComponent<tk2dTextMesh>();
-            }
-            return _target;
+            tk2dTextMesh target = GetComponent<tk2dTextMesh>();
+            target.color = new Color(target.color.r, target.color.g, target.color.b, value);
         }
     }
 

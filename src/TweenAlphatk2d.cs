@@ -8,23 +8,13 @@ public class TweenAlphatk2d : UITweener
     public float from = 1f;
     public float to = 1f;
 
-    private tk2dSprite _target;
-
     public float value
     {
-        get { return Target.color.a; }
-        set { Target.color = new Color(Target.color.r, Target.color.g, Target.color.b, value); }
-    }
-
-    private tk2dSprite Target
-    {
-        get
+        get { return GetComponent<tk2dSprite>().color.a; }
+        set
         {
-            if (_target == null)
-            {
-                _target = GetComponent<tk2dSprite>();
-            }
-            return _target;
+            tk2dSprite target = GetComponent<tk2dSprite>();
+            target.color = new Color(target.color.r, target.color.g, target.color.b, value);
         }
     }
 

@@ -8,24 +8,10 @@ public class TweenScale2dtk : UITweener
     public Vector3 from = Vector3.one;
     public Vector3 to = Vector3.one;
 
-    private tk2dSprite _target;
-
     public Vector3 value
     {
-        get { return Target.scale; }
-        set { Target.scale = value; }
-    }
-
-    private tk2dSprite Target
-    {
-        get
-        {
-            if (_target == null)
-            {
-                _target = GetComponent<tk2dSprite>();
-            }
-            return _target;
-        }
+        get { return GetComponent<tk2dSprite>().scale; }
+        set { GetComponent<tk2dSprite>().scale = value; }
     }
 
     protected override void OnUpdate(float factor, bool isFinished)

@@ -8,24 +8,10 @@ public class TweenScaleSliced2dtk : UITweener
     public Vector2 from = new Vector2(100f, 100f);
     public Vector2 to = new Vector2(100f, 100f);
 
-    private tk2dSlicedSprite _target;
-
     public Vector2 value
     {
-        get { return Target.dimensions; }
-        set { Target.dimensions = value; }
-    }
-
-    private tk2dSlicedSprite Target
-    {
-        get
-        {
-            if (_target == null)
-            {
-                _target = GetComponent<tk2dSlicedSprite>();
-            }
-            return _target;
-        }
+        get { return GetComponent<tk2dSlicedSprite>().dimensions; }
+        set { GetComponent<tk2dSlicedSprite>().dimensions = value; }
     }
 
     protected override void OnUpdate(float factor, bool isFinished)

@@ -8,24 +8,10 @@ public class TweenScaleText2dtk : UITweener
     public Vector3 from = Vector3.one;
     public Vector3 to = Vector3.one;
 
-    private tk2dTextMesh _target;
-
     public Vector3 value
     {
-        get { return Target.scale; }
-        set { Target.scale = value; }
-    }
-
-    private tk2dTextMesh Target
-    {
-        get
-        {
-            if (_target == null)
-            {
-                _target = GetComponent<tk2dTextMesh>();
-            }
-            return _target;
-        }
+        get { return GetComponent<tk2dTextMesh>().scale; }
+        set { GetComponent<tk2dTextMesh>().scale = value; }
     }
 
     protected override void OnUpdate(float factor, bool isFinished)

@@ -79,4 +79,22 @@ public class AdsTests
         Play.Do("send AdsController OnApplicationPause false");
         Assert.Equal(new[] { "ad: banner destroyed", "ad: banner shown" }, Play.Records());
     }
+
+    [Fact]
+    public void TheVideoCaptionFadesInWhenCalledAndTheMediationTestSuiteOpens()
+    {
+        Play.Launch();
+        Play.Round();
+        Play.Exit();
+        Play.Round();
+        Play.Exit();
+        TweenAlphaText caption = Play.Get<TweenAlphaText>("Caption_Video");
+        Play.Do("send AdsController ShowCaption");
+        Assert.Equal(0f, caption.value);
+        Play.Do("wait 1.1");
+        Assert.Equal(1f, caption.value);
+
+        Play.Do("send AdsController MediationTest");
+        Assert.Contains("ad: mediation test suite", Play.Records());
+    }
 }

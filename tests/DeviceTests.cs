@@ -120,9 +120,7 @@ public class DeviceTests
         Play.Do("wait 0.1", "press Btn_Leaderboard", "wait 1");
         Assert.Equal(2, Play.Records().Count(r => r == "leaderboard: shown"));
 
-        EncryptedPlayerPrefs.SetInt("HardModeEnable", 1);
-        Play.Do("press Btn_Hard", "wait 1");
-        Play.Round(2);
+        Play.HardRound(2);
         Play.Tap(0, 0);
         Play.Do("tap 1 0", "wait 1.3");
         Assert.Equal(Vector3.zero, GameObject.Find("LockCollider").transform.localPosition);

@@ -67,10 +67,8 @@ public class HintTests
     public void ThePacmanHintShowsOnceWhenPacmanHelpIsThree()
     {
         Play.Launch();
-        EncryptedPlayerPrefs.SetInt("HardModeEnable", 1);
         EncryptedPlayerPrefs.SetInt("PacmanHelp", 3);
-        Play.Do("press Btn_Hard", "wait 1");
-        Play.Round();
+        Play.HardRound();
         Play.Tap(0, 0);
         Assert.NotNull(GameObject.Find("Help_Pacman"));
         Assert.Equal(4, Play.Pref("PacmanHelp"));

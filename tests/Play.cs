@@ -40,6 +40,14 @@ static class Play
         Do(Commands.OnScreen("Btn_Play") ? "press Btn_Play" : "press Btn_PlayMini", "wait 3.5");
     }
 
+    /// <summary>A normal round in hard mode, unlocked as a finished game unlocks it.</summary>
+    public static void HardRound(int startingState = 1)
+    {
+        EncryptedPlayerPrefs.SetInt("HardModeEnable", 1);
+        Do("press Btn_Hard", "wait 1");
+        Round(startingState);
+    }
+
     /// <summary>Ends the round through the settings' exit button and waits for the menus.</summary>
     public static void Exit()
     {

@@ -6,9 +6,7 @@ public class RemoveUpRowTests
     /// <summary>A hard round whose first tap leaves elements in the top row.</summary>
     static void RoundWithTheTopRowTaken()
     {
-        EncryptedPlayerPrefs.SetInt("HardModeEnable", 1);
-        Play.Do("press Btn_Hard", "wait 1");
-        Play.Round();
+        Play.HardRound();
         Play.Tap(0, 0);
         Assert.Equal("..11/1.11/1111/2111", Play.Field());
         Assert.True(Commands.OnScreen("Btn_RemoveUpRow"));
@@ -55,5 +53,19 @@ public class RemoveUpRowTests
         Play.Round();
         Play.Tap(0, 0);
         Assert.True(Commands.OnScreen("Btn_RemoveUpRow"));
+    }
+
+    [Fact]
+    public void TheRemoveButtonPulsesUntilItIsStopped()
+    {
+        Play.Launch();
+        RoundWithTheTopRowTaken();
+        TweenScale pulse = Play.Get<TweenScale>("Btn_RemoveUpRow");
+        Play.Do("send GameMenu StartScaleRemoveUpRowButton", "wait 1.7");
+        Assert.True(pulse.enabled);
+        Assert.InRange(pulse.value.x, 1.01f, 1.09f);
+        Play.Do("send GameMenu StopScaleRemoveUpRowButton", "wait 0.6");
+        Assert.False(pulse.enabled);
+        Assert.Equal(1.1f, pulse.value.x, 4);
     }
 }

@@ -41,9 +41,7 @@ public class RoundTests
     public void AColouredElementInTheTopRowEndsTheRoundAndTheMenusComeBack()
     {
         Play.Launch();
-        EncryptedPlayerPrefs.SetInt("HardModeEnable", 1);
-        Play.Do("press Btn_Hard", "wait 1");
-        Play.Round(2);
+        Play.HardRound(2);
         Play.Tap(0, 0);
         Assert.Equal("..22/2.22/2222/3222", Play.Field());
         Play.Records();
@@ -85,9 +83,7 @@ public class RoundTests
     public void AGreyElementInTheTopRowDoesNotEndTheRound()
     {
         Play.Launch();
-        EncryptedPlayerPrefs.SetInt("HardModeEnable", 1);
-        Play.Do("press Btn_Hard", "wait 1");
-        Play.Round();
+        Play.HardRound();
         Play.Tap(0, 0);
         Assert.Equal("..11/1.11/1111/2111", Play.Field());
         Play.Tap(1, 0);
@@ -100,10 +96,8 @@ public class RoundTests
     {
         Play.Launch();
         EncryptedPlayerPrefs.SetInt("BestScoreEasy", 5);
-        EncryptedPlayerPrefs.SetInt("HardModeEnable", 1);
         Play.Relaunch();
-        Play.Do("press Btn_Hard", "wait 1");
-        Play.Round();
+        Play.HardRound();
         Play.Tap(0, 0);
         Assert.Equal(1, Play.Pref("BestScoreHard"));
         Assert.Equal(5, Play.Pref("BestScoreEasy"));
