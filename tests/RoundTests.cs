@@ -102,4 +102,21 @@ public class RoundTests
         Assert.Equal(1, Play.Pref("BestScoreHard"));
         Assert.Equal(5, Play.Pref("BestScoreEasy"));
     }
+
+    [Fact]
+    public void TheFifthFinishedGameAsksForARatingWhoseButtonOpensTheStore()
+    {
+        Play.Launch();
+        for (int i = 0; i < 4; i++)
+        {
+            Play.Round();
+            Play.Exit();
+        }
+        Assert.DoesNotContain(Play.Records(), r => r.StartsWith("alert: Enjoying"));
+        Play.Round();
+        Play.Exit();
+        Assert.Contains("alert: Enjoying the game?: Would you rate it in the store? [Rate]", Play.Records());
+        Play.Do("label Rate");
+        Assert.Equal(new[] { "url: " + URLS.Instance.GOOGLE_PLAY }, Play.Records());
+    }
 }

@@ -19,6 +19,7 @@ namespace UnityEngine
             internal string method;
             internal double at;
             internal float repeat;
+            internal long frame;
         }
 
         static readonly List<Invocation> _invokes = new List<Invocation>();
@@ -224,7 +225,7 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
         {
-            _invokes.Add(new Invocation { owner = owner, method = method, at = Time.now + time, repeat = repeat });
+            _invokes.Add(new Invocation { owner = owner, method = method, at = Time.now + time, repeat = repeat, frame = _frame });
         }
 
         internal static void CancelInvoke(MonoBehaviour owner, string method)
@@ -303,12 +304,15 @@ namespace UnityEngine
             RunDue();
         }
 
-        /// <summary>Invokes and coroutines whose time has come, oldest first, until none is due.</summary>
-        internal static void RunDue()
+        /// <summary>
+        /// Invokes and coroutines whose time has come, oldest first, until none is due; what this
+        /// frame scheduled waits for the next one, as in Unity.
+        /// </summary>
+        static void RunDue()
         {
             while (true)
             {
-                Invocation invocation = _invokes.Where(i => i.at <= Time.now + 1e-6).OrderBy(i => i.at).FirstOrDefault();
+                Invocation invocation = _invokes.Where(i => i.at <= Time.now + 1e-6 && i.frame != _frame).OrderBy(i => i.at).FirstOrDefault();
                 if (invocation != null)
                 {
                     if (invocation.repeat >= 0f)
