@@ -35,8 +35,6 @@ public abstract class UITweener : MonoBehaviour
     float _factor;
     float _direction = 1f;
 
-    public float tweenFactor { get { return _factor; } }
-
     public void PlayForward() { Play(true); }
     public void PlayReverse() { Play(false); }
 

@@ -56,7 +56,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { _ints[key] = value; }
-        public static bool HasKey(string key) { return _ints.ContainsKey(key); }
         public static void DeleteAll() { _ints.Clear(); }
     }
 
@@ -82,12 +81,11 @@ namespace UnityEngine
 
         public static Camera main { get { return (Camera)Object.FindObjectOfType(typeof(Camera)); } }
 
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
-
         /// <summary>Viewport (0..1) to world units for an orthographic camera.</summary>
         public Vector3 ViewportToWorldPoint(Vector3 position)
         {
             Vector3 centre = transform.localPosition;
+            float aspect = (float)Screen.width / Screen.height;
             return new Vector3(centre.x + (position.x * 2f - 1f) * orthographicSize * aspect,
                 centre.y + (position.y * 2f - 1f) * orthographicSize, position.z);
         }
@@ -135,18 +133,16 @@ namespace UnityEngine
         RGBA32
     }
 
-    /// <summary>No pixels are kept: the size and whether the screen was read into it.</summary>
+    /// <summary>No pixels are kept, only the size.</summary>
     public class Texture2D : Texture
     {
-        public bool hasScreenPixels;
-
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
             this.width = width;
             this.height = height;
         }
 
-        public void ReadPixels(Rect source, int destX, int destY) { hasScreenPixels = true; }
+        public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
     }
 

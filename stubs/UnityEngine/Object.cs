@@ -272,8 +272,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return children.Count; } }
-
         public Transform GetChild(int index) { return children[index]; }
 
         /// <summary>Moves along the local axes; the game's objects are never rotated.</summary>
@@ -303,6 +301,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
+        internal bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
     }
 }

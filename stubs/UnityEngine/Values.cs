@@ -69,7 +69,6 @@ namespace UnityEngine
         public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-        public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 
         public override string ToString() { return string.Format("RGBA({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a); }
     }
@@ -96,6 +95,5 @@ namespace UnityEngine
 
         /// <summary>Whole numbers from min up to max, max itself left out.</summary>
         public static int Range(int min, int max) { return _random.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)_random.NextDouble() * (max - min); }
     }
 }
