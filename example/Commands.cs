@@ -1,7 +1,6 @@
 // The host's commands, one a line, and the state it prints after each: the menu and game state,
 // score, best, gold, skin, the field by element state, and what reached the stand-ins.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;

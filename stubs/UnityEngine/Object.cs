@@ -2,10 +2,8 @@
 // is not rebuilt: this holds the hierarchy, the components and the active flags that the game reads,
 // clones a hierarchy on Instantiate and makes a destroyed object compare equal to null.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
