@@ -18,11 +18,10 @@ public class GameController : MonoBehaviour
     void Awake()
     {
         // On the first launch nothing is stored yet: the skin count and the sound switch get their
-        // starting values, and skin 0, which the game starts with, is open.
+        // starting values.
         if (EncryptedPlayerPrefs.GetInt("TotalSkins") == 0)
         {
             EncryptedPlayerPrefs.SetInt("TotalSkins", _totalSkins);
-            EncryptedPlayerPrefs.SetInt("OpenSkins", 1);
             EncryptedPlayerPrefs.SetInt("SoundEnable", 1);
         }
         GUILocalize.SetSystemLanguage();

@@ -82,7 +82,7 @@ public class AdsTests
     [Fact]
     public void TheVideoCaptionFadesInWhenCalledAndTheMediationTestSuiteOpens()
     {
-        Play.Launch();
+        Play.Launch(("OpenSkins", 1));
         Play.Round();
         Play.Exit();
         Play.Round();

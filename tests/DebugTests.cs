@@ -11,7 +11,7 @@ public class DebugTests
     [Fact]
     public void TheDebugMenuOpensClosesAndAppliesTheVideoRewardSettings()
     {
-        Play.Launch();
+        Play.Launch(("OpenSkins", 1));
         Play.Do("press Btn_OpenDebug", "wait 1");
         Assert.Equal(new Vector3(0f, 0f, -8f), GameObject.Find("DebugMenu").transform.localPosition);
         Type("Input_VideoGames", "0");
@@ -45,7 +45,7 @@ public class DebugTests
         Play.Launch();
         Type("Input_OpenSkins", "");
         Play.Do("press Btn_OpenDebug", "wait 1", "press Btn_OpenSkins", "wait 1");
-        Assert.Equal(1, Play.Pref("OpenSkins"));
+        Assert.Equal(0, Play.Pref("OpenSkins"));
         Assert.Equal(new Vector3(0f, 0f, -8f), GameObject.Find("DebugMenu").transform.localPosition);
 
         Type("Input_OpenSkins", "99");
@@ -65,7 +65,7 @@ public class DebugTests
         Assert.Equal(0, Play.Pref("Gold"));
         Assert.Equal(0, Play.Pref("TutorialGame"));
         Assert.Equal(GameScene.TotalSkins, Play.Pref("TotalSkins"));
-        Assert.Equal("0/30", Play.Text("Counter_Gold"));
+        Assert.Equal("0/0", Play.Text("Counter_Gold"));
     }
 
     [Fact]

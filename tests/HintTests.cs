@@ -6,11 +6,7 @@ public class HintTests
     [Fact]
     public void TheFirstPlayIsTheTutorialWithItsHintsStepByStep()
     {
-        Play.Launch();
-        EncryptedPlayerPrefs.SetInt("HardModeEnable", 1);
-        EncryptedPlayerPrefs.SetInt("OpenSkins", 2);
-        EncryptedPlayerPrefs.SetInt("CurrentSkin", 1);
-        Play.Relaunch();
+        Play.Launch(("HardModeEnable", 1), ("OpenSkins", 2), ("CurrentSkin", 1));
         Play.Do("press Btn_Hard", "wait 1", "press Btn_Play", "wait 3.5");
         Assert.Equal("..../..../1111/1111/1111", Play.Field());
         Assert.Equal("sa-1", FieldGenerator.Instance.fieldElements[0, 0].Sprite.spriteName);

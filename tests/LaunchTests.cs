@@ -17,6 +17,7 @@ public class LaunchTests
         EncryptedPlayerPrefs.SetInt("BestScoreHard", 7);
         EncryptedPlayerPrefs.SetInt("ScoreHard", 3);
         EncryptedPlayerPrefs.SetInt("Gold", 40);
+        EncryptedPlayerPrefs.SetInt("OpenSkins", 1);
         EncryptedPlayerPrefs.SetInt("NightMode", 1);
         EncryptedPlayerPrefs.SetInt("SoundEnable", 0);
         Play.Relaunch();

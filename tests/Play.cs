@@ -14,6 +14,17 @@ static class Play
         Host.Wait(1.5f);
     }
 
+    /// <summary>Launches with these values stored, as a device that has played before.</summary>
+    public static void Launch(params (string key, int value)[] stored)
+    {
+        Launch();
+        foreach (var (key, value) in stored)
+        {
+            EncryptedPlayerPrefs.SetInt(key, value);
+        }
+        Relaunch();
+    }
+
     /// <summary>Launches again on the same device: the stored prefs stay.</summary>
     public static void Relaunch()
     {

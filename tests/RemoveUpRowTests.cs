@@ -15,10 +15,7 @@ public class RemoveUpRowTests
     [Fact]
     public void ThePacmanClearsTheTopRowForGoldAndPlayResumesWhenItHasFinished()
     {
-        Play.Launch();
-        EncryptedPlayerPrefs.SetInt("Gold", 60);
-        EncryptedPlayerPrefs.SetInt("OpenSkins", GameScene.TotalSkins);
-        Play.Relaunch();
+        Play.Launch(("Gold", 60), ("OpenSkins", GameScene.TotalSkins));
         RoundWithTheTopRowTaken();
 
         Play.Do("press Btn_RemoveUpRow", "wait 1");

@@ -94,9 +94,7 @@ public class RoundTests
     [Fact]
     public void TheRecordIsSavedUnderTheModesOwnKey()
     {
-        Play.Launch();
-        EncryptedPlayerPrefs.SetInt("BestScoreEasy", 5);
-        Play.Relaunch();
+        Play.Launch(("BestScoreEasy", 5));
         Play.HardRound();
         Play.Tap(0, 0);
         Assert.Equal(1, Play.Pref("BestScoreHard"));

@@ -7,9 +7,7 @@ public class ShopTests
     [Fact]
     public void TheShopShowsOpenAndLockedSkinsAndSelectingOneDressesTheNextRound()
     {
-        Play.Launch();
-        EncryptedPlayerPrefs.SetInt("OpenSkins", 2);
-        Play.Relaunch();
+        Play.Launch(("OpenSkins", 2));
         Play.Do("press Btn_Skins", "wait 1");
         Assert.Equal(GUIController.Menu.SkinsMenu, GUIController.Instance.CurrentMenu);
         Transform locked = GameObject.Find("2").transform;
@@ -30,9 +28,7 @@ public class ShopTests
     [Fact]
     public void PagesSwitchAndSelectionWaitsUntilTheyStop()
     {
-        Play.Launch();
-        EncryptedPlayerPrefs.SetInt("OpenSkins", 2);
-        Play.Relaunch();
+        Play.Launch(("OpenSkins", 2));
         Play.Do("press Btn_Skins", "wait 1", "send SkinManager SwitchPage 1", "press 1", "wait 1");
         Assert.Equal(-3.55f - MainCamera.Instance.WorldSize.x, GameObject.Find("SkinPages").transform.localPosition.x, 3);
         Assert.Equal(0, Play.Pref("CurrentSkin"));
@@ -46,12 +42,19 @@ public class ShopTests
     public void WithGoldForTheNextSkinTheNewSkinButtonOpensAndSelectsIt()
     {
         Play.Launch();
+        Assert.Equal("0/0", Play.Text("Counter_Gold"));
         Play.Round();
-        GUIController.Instance.UpdateGold(95);
         Play.Exit();
         Assert.True(Commands.OnScreen("Btn_NewSkin"));
-        Assert.Equal("sb-2", Play.Get<tk2dSprite>("SkinBig").spriteName);
+        Assert.Equal("sa-3", Play.Get<tk2dSprite>("SkinBig").spriteName);
+        Play.Do("press Btn_NewSkin", "wait 1");
+        Assert.Equal(1, Play.Pref("OpenSkins"));
+        Assert.Equal("0/30", Play.Text("Counter_Gold"));
 
+        GUIController.Instance.UpdateGold(95);
+        Play.Do("press Btn_NewSkinContinue", "wait 1");
+        Assert.True(Commands.OnScreen("Btn_NewSkin"));
+        Assert.Equal("sb-2", Play.Get<tk2dSprite>("SkinBig").spriteName);
         Play.Do("press Btn_NewSkin", "wait 1");
         Assert.Equal(65, Play.Pref("Gold"));
         Assert.Equal(2, Play.Pref("OpenSkins"));
@@ -70,9 +73,7 @@ public class ShopTests
     [Fact]
     public void APriceAboveTheGoldOffersNothingAndTheCounterDropsThePriceOnceAllAreOpen()
     {
-        Play.Launch();
-        EncryptedPlayerPrefs.SetInt("Gold", 29);
-        Play.Relaunch();
+        Play.Launch(("Gold", 29), ("OpenSkins", 1));
         Play.Do("press Btn_Settings", "wait 1", "press Btn_CloseSettings", "wait 1");
         Assert.True(Commands.OnScreen("Btn_Play"));
         Play.Do("press Btn_Play", "wait 3.5");
@@ -111,7 +112,7 @@ public class ShopTests
     [Fact]
     public void EverySecondGameOverOffersTheRewardVideoWhichPaysAndLowersTheNextOffer()
     {
-        Play.Launch();
+        Play.Launch(("OpenSkins", 1));
         Play.Round();
         Play.Exit();
         Assert.False(Commands.OnScreen("Btn_Big_Video"));
@@ -133,9 +134,7 @@ public class ShopTests
     [Fact]
     public void TheVideoRewardStopsFallingAtTwenty()
     {
-        Play.Launch();
-        EncryptedPlayerPrefs.SetInt("VideoReward", 20);
-        Play.Relaunch();
+        Play.Launch(("VideoReward", 20), ("OpenSkins", 1));
         Play.Round();
         Play.Exit();
         Play.Round();
@@ -148,9 +147,7 @@ public class ShopTests
     [Fact]
     public void TheGiftIsOfferedAfterGameOversShownAgainOnReturnAndPaidInGold()
     {
-        Play.Launch();
-        EncryptedPlayerPrefs.SetInt("OpenSkins", GameScene.TotalSkins);
-        Play.Relaunch();
+        Play.Launch(("OpenSkins", GameScene.TotalSkins));
         for (int i = 0; i < 4; i++)
         {
             Play.Round();
