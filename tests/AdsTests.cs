@@ -83,10 +83,7 @@ public class AdsTests
     public void TheVideoCaptionFadesInWhenCalledAndTheMediationTestSuiteOpens()
     {
         Play.Launch(("OpenSkins", 1));
-        Play.Round();
-        Play.Exit();
-        Play.Round();
-        Play.Exit();
+        Play.Rounds(2);
         TweenAlphaText caption = Play.Get<TweenAlphaText>("Caption_Video");
         Play.Do("send AdsController ShowCaption");
         Assert.Equal(0f, caption.value);

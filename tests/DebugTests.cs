@@ -21,8 +21,7 @@ public class DebugTests
         Play.Do("press Btn_ApplyVideoReward", "wait 1", "press Btn_CloseDebug", "wait 1");
         Assert.Equal(30f, GameObject.Find("DebugMenu").transform.localPosition.y);
 
-        Play.Round();
-        Play.Exit();
+        Play.Rounds(1);
         Play.Do("press Btn_Big_Video", "wait 1");
         Assert.Equal(50, Play.Pref("Gold"));
         Assert.Equal(35, Play.Pref("VideoReward"));

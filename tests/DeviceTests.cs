@@ -106,8 +106,7 @@ public class DeviceTests
     public void AfterEveryRoundALogoLetterTakesAnElementColour()
     {
         Play.Launch();
-        Play.Round();
-        Play.Exit();
+        Play.Rounds(1);
         Assert.Contains(Enumerable.Range(0, 4).Select(i => Play.Get<tk2dSprite>("Letter" + i).color), c => GUIColorize.Instance.elements.Contains(c));
     }
 

@@ -122,8 +122,7 @@ public class MenuTests
         Play.Exit();
         Assert.Contains("score: 1 to " + GPGSIds.leaderboard_leaderboard__easy, Play.Records());
 
-        Play.Round();
-        Play.Exit();
+        Play.Rounds(1);
         Assert.DoesNotContain(Play.Records(), r => r.StartsWith("score: "));
     }
 }

@@ -65,6 +65,16 @@ static class Play
         Do("press Btn_Settings", "wait 1", "press Btn_Exit", "wait 2");
     }
 
+    /// <summary>Plays rounds, each ended through the settings' exit button.</summary>
+    public static void Rounds(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Round();
+            Exit();
+        }
+    }
+
     /// <summary>Taps and waits for the merge, the fall and the refill.</summary>
     public static void Tap(int row, int column)
     {

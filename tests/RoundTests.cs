@@ -62,8 +62,7 @@ public class RoundTests
     public void TheSettingsExitButtonEndsTheRoundTheSameWay()
     {
         Play.Launch();
-        Play.Round();
-        Play.Exit();
+        Play.Rounds(1);
         Assert.Equal(GUIController.Menu.MainMenu, GUIController.Instance.CurrentMenu);
         Assert.Equal(1, Play.Pref("HardModeEnable"));
         Assert.Equal(1, Play.Pref("PacmanHelp"));
@@ -105,14 +104,9 @@ public class RoundTests
     public void TheFifthFinishedGameAsksForARatingWhoseButtonOpensTheStore()
     {
         Play.Launch();
-        for (int i = 0; i < 4; i++)
-        {
-            Play.Round();
-            Play.Exit();
-        }
+        Play.Rounds(4);
         Assert.DoesNotContain(Play.Records(), r => r.StartsWith("alert: Enjoying"));
-        Play.Round();
-        Play.Exit();
+        Play.Rounds(1);
         Assert.Contains("alert: Enjoying the game?: Would you rate it in the store? [Rate]", Play.Records());
         Play.Do("label Rate");
         Assert.Equal(new[] { "url: " + URLS.Instance.GOOGLE_PLAY }, Play.Records());

@@ -43,8 +43,7 @@ public class ShopTests
     {
         Play.Launch();
         Assert.Equal("0/0", Play.Text("Counter_Gold"));
-        Play.Round();
-        Play.Exit();
+        Play.Rounds(1);
         Assert.True(Commands.OnScreen("Btn_NewSkin"));
         Assert.Equal("sa-3", Play.Get<tk2dSprite>("SkinBig").spriteName);
         Play.Do("press Btn_NewSkin", "wait 1");
@@ -113,11 +112,9 @@ public class ShopTests
     public void EverySecondGameOverOffersTheRewardVideoWhichPaysAndLowersTheNextOffer()
     {
         Play.Launch(("OpenSkins", 1));
-        Play.Round();
-        Play.Exit();
+        Play.Rounds(1);
         Assert.False(Commands.OnScreen("Btn_Big_Video"));
-        Play.Round();
-        Play.Exit();
+        Play.Rounds(1);
         Assert.True(Commands.OnScreen("Btn_Big_Video"));
         Assert.Equal("50", GameObject.Find("Btn_Big_Video").transform.GetChild(0).GetChild(0).GetComponent<tk2dTextMesh>().text);
 
@@ -135,10 +132,7 @@ public class ShopTests
     public void TheVideoRewardStopsFallingAtTwenty()
     {
         Play.Launch(("VideoReward", 20), ("OpenSkins", 1));
-        Play.Round();
-        Play.Exit();
-        Play.Round();
-        Play.Exit();
+        Play.Rounds(2);
         Play.Do("press Btn_Big_Video", "wait 1");
         Assert.Equal(20, Play.Pref("Gold"));
         Assert.Equal(20, Play.Pref("VideoReward"));
@@ -148,11 +142,7 @@ public class ShopTests
     public void TheGiftIsOfferedAfterGameOversShownAgainOnReturnAndPaidInGold()
     {
         Play.Launch(("OpenSkins", GameScene.TotalSkins));
-        for (int i = 0; i < 4; i++)
-        {
-            Play.Round();
-            Play.Exit();
-        }
+        Play.Rounds(4);
         Assert.True(Commands.OnScreen("Btn_Gift"));
         Assert.Equal("25", GameObject.Find("Btn_Gift").transform.GetChild(0).GetComponent<tk2dTextMesh>().text);
 

@@ -350,7 +350,7 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo field in t.GetFields(Declared))
                     {
-                        field.SetValue(c, Remap(field.GetValue(c), field.FieldType, map));
+                        field.SetValue(c, Remap(field.GetValue(c), map));
                     }
                 }
             }
@@ -389,7 +389,7 @@ namespace UnityEngine
             return copy;
         }
 
-        static object Remap(object value, Type type, Dictionary<Object, Object> map)
+        static object Remap(object value, Dictionary<Object, Object> map)
         {
             if (value == null)
             {
@@ -411,7 +411,7 @@ namespace UnityEngine
                 Array copy = Array.CreateInstance(source.GetType().GetElementType(), source.Length);
                 for (int i = 0; i < source.Length; i++)
                 {
-                    copy.SetValue(Remap(source.GetValue(i), null, map), i);
+                    copy.SetValue(Remap(source.GetValue(i), map), i);
                 }
                 return copy;
             }
@@ -420,7 +420,7 @@ namespace UnityEngine
                 IList copy = (IList)Activator.CreateInstance(value.GetType());
                 foreach (object item in (IList)value)
                 {
-                    copy.Add(Remap(item, null, map));
+                    copy.Add(Remap(item, map));
                 }
                 return copy;
             }
