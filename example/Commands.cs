@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class Commands
 {
-    public const string Usage = "commands: press NAME | tap ROW COLUMN | wait SECONDS | send OBJECT METHOD [ARG] | label TEXT";
+    public const string Usage = "commands: press NAME | tap ROW COLUMN | wait SECONDS | send OBJECT METHOD [ARG] | label TEXT | type NAME [TEXT]";
 
     /// <summary>Objects worth naming when they show.</summary>
     static readonly string[] Shown =
@@ -64,6 +64,8 @@ public static class Commands
                     return Send(words[1], words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null);
                 case "label":
                     return Label(string.Join(" ", words.Skip(1)));
+                case "type":
+                    return Type(words[1], string.Join(" ", words.Skip(2)));
                 default:
                     return "error: unknown command '" + words[0] + "'; " + Usage;
             }
@@ -109,6 +111,23 @@ public static class Commands
             return "locked: the tap went nowhere";
         }
         field[row, column].GetComponent<tk2dUIItem>().SimulateClick();
+        return null;
+    }
+
+    /// <summary>Types the text into a text input on screen; no text clears it.</summary>
+    static string Type(string name, string text)
+    {
+        GameObject input = GameObject.Find(name);
+        tk2dUITextInput textInput = OnScreen(name) ? input.GetComponent<tk2dUITextInput>() : null;
+        if (textInput == null)
+        {
+            return "error: no text input named '" + name + "' on screen";
+        }
+        if (Locked())
+        {
+            return "locked: the typing went nowhere";
+        }
+        textInput.Text = text;
         return null;
     }
 

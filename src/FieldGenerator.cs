@@ -140,15 +140,13 @@ public class FieldGenerator : MonoSingleton<FieldGenerator>
     {
         base.Init();
 
-        // Fills the pool with 5x4 elements, the largest field the game builds, and binds the click
-        // handler once. The elements go back to the pool at once, so later spawns reuse objects
-        // that are already bound.
+        // Fills the pool with 5x4 elements, the largest field the game builds. The elements go
+        // back to the pool at once, so later spawns reuse them.
         for (int row = 0; row < 5; row++)
         {
             for (int column = 0; column < 4; column++)
             {
                 FieldElement fieldElement = SpawnElement(row, column);
-                fieldElement.GetComponent<tk2dUIItem>().OnClickUIItem += ClickOnElement;
                 EZ_PoolManager.Despawn(fieldElement.CachedTransform);
             }
         }
@@ -266,6 +264,10 @@ public class FieldGenerator : MonoSingleton<FieldGenerator>
         Transform t = EZ_PoolManager.Spawn(_fieldElementClone, Vector3.zero, Quaternion.identity);
         t.localPosition = new Vector3(column * _sizeElement, _spawnPositionGameMode[_gameMode], 0f);
         FieldElement fieldElement = t.GetComponent<FieldElement>();
+        // Bound on every spawn, once: with the blinking elements and those still fading out, more
+        // elements can be live than the pool was filled with, and it then makes new instances.
+        t.GetComponent<tk2dUIItem>().OnClickUIItem -= ClickOnElement;
+        t.GetComponent<tk2dUIItem>().OnClickUIItem += ClickOnElement;
         // The name "row:column" is how a tap finds its cell; ClickOnElement parses it, and
         // UpdateFieldAfterClick rewrites it whenever an element falls.
         fieldElement.Name = string.Format("{0}:{1}", row, column);
@@ -587,10 +589,15 @@ public class FieldGenerator : MonoSingleton<FieldGenerator>
                     break;
                 }
                 // A full column gets a blinking element held at the spawn height above the field
-                // instead; it stays in _gameoverElements and is removed by HideAllElements or
-                // FastHideAllElements.
+                // instead. It replaces the one a previous refill left there and stays in
+                // _gameoverElements until HideAllElements or FastHideAllElements removes it.
                 if (row == _row - 1)
                 {
+                    if (_gameoverElements[column] != null)
+                    {
+                        _gameoverElements[column].Blink.StopBlink();
+                        EZ_PoolManager.Despawn(_gameoverElements[column].CachedTransform);
+                    }
                     FieldElement fieldElement = SpawnElement(row, column);
                     fieldElement.PlayTweePosition(
                         new Vector3(column * _sizeElement,
@@ -652,6 +659,7 @@ public class FieldGenerator : MonoSingleton<FieldGenerator>
         Reset();
         GUIController.Instance.Reset();
         AdsController.Instance.Reset();
+        DebugController.Instance.GameOver();
     }
 
     /// <summary>

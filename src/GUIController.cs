@@ -404,6 +404,7 @@ public class GUIController : MonoSingleton<GUIController>
             _counters[0].SetText(_score);
             MonoSingleton<GiftController>.Instance.OnPlay();
             MonoSingleton<AdsController>.Instance.OnPlay();
+            MonoSingleton<DebugController>.Instance.OnPlay();
             MonoSingleton<FieldGenerator>.Instance.StartGame();
             MonoSingleton<GoldMenu>.Instance.ShowMenu(_delayMenu, false);
             MonoSingleton<GameMenu>.Instance.ShowMenu(_delayMenu);
@@ -446,6 +447,7 @@ public class GUIController : MonoSingleton<GUIController>
         _counters[0].SetText(_score);
         MonoSingleton<GiftController>.Instance.OnPlay();
         MonoSingleton<AdsController>.Instance.OnPlay();
+        MonoSingleton<DebugController>.Instance.OnPlay();
         MonoSingleton<FieldGenerator>.Instance.StartGame();
         MonoSingleton<GameMenu>.Instance.ShowMenu(MonoSingleton<HowtoMenu>.Instance.DelayMenu);
         MonoSingleton<GoldMenu>.Instance.ShowMenu(MonoSingleton<SettingMenu>.Instance.DelayMenu, true);

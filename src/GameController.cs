@@ -26,5 +26,10 @@ public class GameController : MonoBehaviour
         }
         GUILocalize.SetSystemLanguage();
         MonoSingleton<AdsController>.Instance.InitHeyzapAds();
+        // A bought No Ads stays stored: its purchase buttons stay hidden on every launch.
+        if (IAPController.NoAdsPurchased)
+        {
+            MonoSingleton<SettingMenu>.Instance.SetPurchaseButtons(false);
+        }
     }
 }

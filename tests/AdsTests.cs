@@ -33,6 +33,8 @@ public class AdsTests
             string[] records = Play.Records();
             Assert.Equal(0, Count(records, "ad: interstitial shown"));
             Assert.Equal(0, Count(records, "ad: banner shown"));
+            Play.Do("press Btn_Settings", "wait 1");
+            Assert.False(Commands.OnScreen("Btn_RemoveAds") || Commands.OnScreen("Btn_Restore"));
         }
         finally
         {
@@ -69,7 +71,7 @@ public class AdsTests
         {
             Play.Records();
             Play.Round();
-            Play.Do("send Debug OnPlay", "press Btn_FastGameOver", "wait 2");
+            Play.Do("press Btn_FastGameOver", "wait 2");
             Assert.Equal(gameOver == 3 ? 1 : 0, Count(Play.Records(), "ad: interstitial shown"));
         }
 

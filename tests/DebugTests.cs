@@ -3,22 +3,14 @@ using Xunit;
 
 public class DebugTests
 {
-    static void Type(string input, string text)
-    {
-        Play.Get<tk2dUITextInput>(input).Text = text;
-    }
-
     [Fact]
     public void TheDebugMenuOpensClosesAndAppliesTheVideoRewardSettings()
     {
         Play.Launch(("OpenSkins", 1));
         Play.Do("press Btn_OpenDebug", "wait 1");
         Assert.Equal(new Vector3(0f, 0f, -8f), GameObject.Find("DebugMenu").transform.localPosition);
-        Type("Input_VideoGames", "0");
-        Type("Input_VideoMin", "20");
-        Type("Input_VideoMax", "80");
-        Type("Input_VideoStep", "15");
-        Play.Do("press Btn_ApplyVideoReward", "wait 1", "press Btn_CloseDebug", "wait 1");
+        Play.Do("type Input_VideoGames 0", "type Input_VideoMin 20", "type Input_VideoMax 80", "type Input_VideoStep 15",
+            "press Btn_ApplyVideoReward", "wait 1", "press Btn_CloseDebug", "wait 1");
         Assert.Equal(30f, GameObject.Find("DebugMenu").transform.localPosition.y);
 
         Play.Rounds(1);
@@ -31,8 +23,7 @@ public class DebugTests
     public void ABadNumberIsAnErrorLineAndTheRunGoesOn()
     {
         Play.Launch();
-        Type("Input_VideoGames", "two");
-        Play.Do("press Btn_OpenDebug", "wait 1", "press Btn_ApplyVideoReward", "wait 1");
+        Play.Do("press Btn_OpenDebug", "wait 1", "type Input_VideoGames two", "press Btn_ApplyVideoReward", "wait 1");
         Assert.Contains(Play.Records(), r => r.StartsWith("exception: FormatException"));
         Play.Do("press Btn_CloseDebug", "wait 1", "press Btn_Play", "wait 3.5");
         Assert.Equal(GUIController.EGameState.Game, GUIController.Instance.GameState);
@@ -42,13 +33,11 @@ public class DebugTests
     public void OpenSkinsIsCappedAtTheTotalAndReloadsAndAnEmptyInputDoesNothing()
     {
         Play.Launch();
-        Type("Input_OpenSkins", "");
-        Play.Do("press Btn_OpenDebug", "wait 1", "press Btn_OpenSkins", "wait 1");
+        Play.Do("press Btn_OpenDebug", "wait 1", "type Input_OpenSkins", "press Btn_OpenSkins", "wait 1");
         Assert.Equal(0, Play.Pref("OpenSkins"));
         Assert.Equal(new Vector3(0f, 0f, -8f), GameObject.Find("DebugMenu").transform.localPosition);
 
-        Type("Input_OpenSkins", "99");
-        Play.Do("press Btn_OpenSkins", "wait 1.5");
+        Play.Do("type Input_OpenSkins 99", "press Btn_OpenSkins", "wait 1.5");
         Assert.Equal(GameScene.TotalSkins, Play.Pref("OpenSkins"));
         Assert.Equal("6/6", Play.Text("Counter_Skins"));
         Assert.Equal(30f, GameObject.Find("DebugMenu").transform.localPosition.y);
@@ -72,9 +61,9 @@ public class DebugTests
     {
         Play.Launch();
         EncryptedPlayerPrefs.SetInt("TutorialGame", 1);
-        Play.Do("send DropDown_StartingState ItemSelected 4", "send Debug OnPlay", "press Btn_Play", "wait 3.5");
+        Play.Do("send DropDown_StartingState ItemSelected 4", "press Btn_Play", "wait 3.5");
         Assert.Equal("..../..../5555/5555/5555", Play.Field());
-        Play.Do("press Btn_FastGameOver", "wait 2", "send Debug GameOver");
+        Play.Do("press Btn_FastGameOver", "wait 2");
         Assert.Equal(GUIController.EGameState.Menu, GUIController.Instance.GameState);
         Assert.Null(GameObject.Find("Btn_FastGameOver"));
     }

@@ -17,7 +17,13 @@ public class RemoveUpRowTests
     {
         Play.Launch(("Gold", 60), ("OpenSkins", GameScene.TotalSkins));
         RoundWithTheTopRowTaken();
+        tk2dSprite topLine = Play.Get<tk2dSprite>("TopLine");
+        Assert.True(topLine.color.a < 1f);
 
+        // The menu's background closes it unpaid: the alert and the remove button come back.
+        Play.Do("press Btn_RemoveUpRow", "wait 1", "press Background", "wait 1");
+        Assert.False(Commands.OnScreen("RemoveUpRowMenu"));
+        Assert.True(Commands.OnScreen("Btn_RemoveUpRow"));
         Play.Do("press Btn_RemoveUpRow", "wait 1");
         Assert.True(Commands.OnScreen("Btn_RemoveForGold") && Commands.OnScreen("Btn_Video_Right"));
         Assert.False(Commands.OnScreen("Btn_Video_Center"));
@@ -28,6 +34,7 @@ public class RemoveUpRowTests
         Assert.Equal("..../1.11/1111/2111", Play.Field());
         Assert.Equal(new Vector3(1000, 1000, 1000), GameObject.Find("Pacman").transform.localPosition);
         Assert.True(FieldGenerator.play);
+        Assert.Equal(1f, topLine.color.a);
         Assert.Contains("sound: stopped clip 15", Play.Records());
     }
 

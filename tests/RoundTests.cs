@@ -29,6 +29,24 @@ public class RoundTests
     }
 
     [Fact]
+    public void EveryElementAnswersATapAfterRefillsOverAFullColumn()
+    {
+        Play.Launch();
+        Play.Round();
+        foreach (string tap in new[] { "2 3", "3 0", "3 0", "3 0", "4 3" })
+        {
+            Play.Do("tap " + tap, "wait 3");
+        }
+        Assert.Equal("11.1/1112/3111/1112/1111", Play.Field());
+
+        // The Grey at the top merges its Grey neighbour and turns Yellow there: the round ends.
+        Play.Tap(4, 3);
+        Play.Do("wait 1");
+        Assert.Equal(GUIController.EGameState.Menu, GUIController.Instance.GameState);
+        Assert.Null(Object.FindObjectOfType<FieldElement>());
+    }
+
+    [Fact]
     public void ARedElementClearsEveryNeighbourAndItself()
     {
         Play.Launch();

@@ -100,6 +100,7 @@ public class ShopTests
         Assert.Equal(new[] { urls.PUBLISHER_TW, urls.PUBLISHER_TW, urls.DEVELOPER_TW, urls.GOOGLE_PLAY, urls.GOOGLE_PLAY },
             Play.Records().Where(r => r.StartsWith("url: ")).Select(r => r.Substring(5)));
         Assert.True(GameObject.Find("Btn_Earn_Scores").transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(GameObject.Find("Btn_Earn_Video").transform.GetChild(0).gameObject.activeSelf);
 
         Play.Do("press Btn_Earn_Video", "wait 1");
         Assert.Equal(600, Play.Pref("Gold"));
@@ -145,6 +146,10 @@ public class ShopTests
         Play.Rounds(4);
         Assert.True(Commands.OnScreen("Btn_Gift"));
         Assert.Equal("25", GameObject.Find("Btn_Gift").transform.GetChild(0).GetComponent<tk2dTextMesh>().text);
+        MeshRenderer caption = Play.Get<MeshRenderer>("Caption_Gift");
+        bool shown = caption.enabled;
+        Play.Do("wait 0.1");
+        Assert.NotEqual(shown, caption.enabled);
 
         Play.Do("press Btn_Settings", "wait 1", "press Btn_CloseSettings", "wait 2");
         Assert.True(Commands.OnScreen("Btn_Gift"));
