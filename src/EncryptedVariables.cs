@@ -10,8 +10,9 @@ public class EncryptedVariables
 {
     public struct SafeFloat
     {
-        private float offset;
-        private float value;
+        // Held as double: a float plus an offset of hundreds drops the low bits of a small fraction.
+        private double offset;
+        private double value;
         public SafeFloat(float value = 0)
         {
             // With int arguments, Range returns an integer from -1000 to 999.
@@ -20,7 +21,7 @@ public class EncryptedVariables
         }
         public float GetValue()
         {
-            return value - offset;
+            return (float)(value - offset);
         }
         public void Dispose()
         {

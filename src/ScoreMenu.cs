@@ -143,6 +143,10 @@ public class ScoreMenu : MonoSingleton<ScoreMenu> {
         }
         else
         {
+            foreach (var t in _taTextElements)
+            {
+                t.PlayReverse();
+            }
             foreach (var t in _taTextElementsUI)
             {
                 t.PlayReverse();

@@ -157,10 +157,9 @@ public class SkinManager : MonoSingleton<SkinManager> {
             {
                 for (int row = 0; row < _rows; row++)
                 {
-                    // The index is column * _columns + row, which matches the grid only when _rows
-                    // equals _columns; otherwise indexes overlap or leave gaps. Note that "row"
-                    // here is the horizontal step and "column" the vertical one.
-                    counter = column * _columns + row + page * (_columns * _rows);
+                    // Each line holds _rows skins, so the index is column * _rows + row. Note that
+                    // "row" here is the horizontal step and "column" the vertical one.
+                    counter = column * _rows + row + page * (_columns * _rows);
                     if (counter == _totalSkins)
                     {
                         // Stops as soon as every stored skin is placed. If the pages hold fewer
@@ -220,7 +219,11 @@ public class SkinManager : MonoSingleton<SkinManager> {
 
     public void ShowSkinButtons()
     {
-        SetPagesPosition();
+        // With one page Init destroyed the current-page marker that SetPagesPosition moves.
+        if (_pages > 1)
+        {
+            SetPagesPosition();
+        }
         float delay = _rows * .05f;
         for (int i = 0, length = _tsSkins.Length; i < length; i++)
         {

@@ -66,6 +66,8 @@ public class SkinMenu : MonoSingleton<SkinMenu> {
 
     public void ShowMenu(float delay)
     {
+        // A hide that has not yet moved the panel off-screen would move it after this show.
+        CancelInvoke("PositionTransform");
         Invoke("ShowElements", delay);
     }
 
