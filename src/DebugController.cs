@@ -38,7 +38,7 @@ public class DebugController : MonoSingleton<DebugController> {
         textInputs[1].Text = "50";
         textInputs[2].Text = "250";
         textInputs[3].Text = "10";
-        openSkinsTextInput.Text = SavingData.GetData1("OpenSkins").ToString();
+        openSkinsTextInput.Text = SavingData.GetData("OpenSkins").ToString();
     }
 
     void OpenDebugMenu() {
@@ -96,11 +96,11 @@ public class DebugController : MonoSingleton<DebugController> {
         }
 
         var amount = int.Parse(openSkinsTextInput.Text);
-        if(amount > SavingData.GetData1("TotalSkins")) {
-            amount = SavingData.GetData1("TotalSkins");
+        if(amount > SavingData.GetData("TotalSkins")) {
+            amount = SavingData.GetData("TotalSkins");
         }
 
-        SavingData.SetData1("OpenSkins", amount);
+        SavingData.SetData("OpenSkins", amount);
         SceneManager.LoadScene(0);
     }
 

@@ -185,11 +185,11 @@ public class GUIController : MonoSingleton<GUIController>
             // updates the counter but saves nothing.
             if (_gameMode == 0)
             {
-                SavingData.SetData1("BestScoreEasy", _bestScore);
+                SavingData.SetData("BestScoreEasy", _bestScore);
             }
             else if (_gameMode == 1)
             {
-                SavingData.SetData1("BestScoreHard", _bestScore);
+                SavingData.SetData("BestScoreHard", _bestScore);
             }
         }
     }
@@ -355,7 +355,7 @@ public class GUIController : MonoSingleton<GUIController>
     {
         // Hard mode stays locked until HardModeEnable is set; the native message is created only
         // to show the alert, and its reference is not used.
-        if (SavingData.GetData1("HardModeEnable", 0) == 0)
+        if (SavingData.GetData("HardModeEnable", 0) == 0)
         {
             var uiAlert = new MobileNativeMessage(_titleHardModeMessage, _messageHardModeMessage);
         }
@@ -363,9 +363,9 @@ public class GUIController : MonoSingleton<GUIController>
         {
             // Hard mode reads and writes GameMode through SavingData, while easy mode and Init use
             // EncryptedPlayerPrefs for the same key, so both stores must agree on it.
-            if (SavingData.GetData1("GameMode", 0) == 1)
+            if (SavingData.GetData("GameMode", 0) == 1)
                 return;
-            SavingData.SetData1("GameMode", 1);
+            SavingData.SetData("GameMode", 1);
             SetGameMode(1);
             SA_Singleton<UAnalytics>.Instance.CustomEvent("Select_Hard_Mode", GameController.attributes);
         }
@@ -665,7 +665,7 @@ public class GUIController : MonoSingleton<GUIController>
     {
         // Earning coins is blocked by the same HardModeEnable flag as hard mode, and shows the
         // hard-mode alert.
-        if (SavingData.GetData1("HardModeEnable", 0) == 0)
+        if (SavingData.GetData("HardModeEnable", 0) == 0)
         {
             var uiAlert = new MobileNativeMessage(_titleHardModeMessage, _messageHardModeMessage);
         }

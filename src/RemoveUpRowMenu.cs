@@ -120,7 +120,7 @@ public class RemoveUpRowMenu : MonoSingleton<RemoveUpRowMenu>
 		Debug.Log(EncryptedPlayerPrefs.GetInt("OpenSkins") + "  " + EncryptedPlayerPrefs.GetInt("TotalSkins"));
 		// Buttons 0 and 1 appear only with more than 50 gold and all skins open. Otherwise only
 		// button 2 appears, so _buttons needs three entries.
-		if(SavingData.GetData1("Gold") > 50 && EncryptedPlayerPrefs.GetInt("OpenSkins") == EncryptedPlayerPrefs.GetInt("TotalSkins")){
+		if(SavingData.GetData("Gold") > 50 && EncryptedPlayerPrefs.GetInt("OpenSkins") == EncryptedPlayerPrefs.GetInt("TotalSkins")){
 			_buttons[0].SetActive(true);
 			_buttons[1].SetActive(true);
 			_buttons[2].SetActive(false);

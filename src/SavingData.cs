@@ -4,17 +4,17 @@
 /// </summary>
 public static class SavingData
 {
-    public static int GetData1(string key)
+    public static int GetData(string key)
     {
         return EncryptedPlayerPrefs.GetInt(key);
     }
 
-    public static int GetData1(string key, int defaultValue)
+    public static int GetData(string key, int defaultValue)
     {
         return EncryptedPlayerPrefs.GetInt(key, defaultValue);
     }
 
-    public static void SetData1(string key, int value)
+    public static void SetData(string key, int value)
     {
         EncryptedPlayerPrefs.SetInt(key, value);
     }

@@ -15,7 +15,7 @@ public class MenuTests
         EncryptedPlayerPrefs.SetInt("HardModeEnable", 1);
         EncryptedPlayerPrefs.SetInt("BestScoreHard", 9);
         Play.Do("press Btn_Hard", "wait 1");
-        Assert.Equal(1, SavingData.GetData1("GameMode"));
+        Assert.Equal(1, SavingData.GetData("GameMode"));
         Assert.Equal("Best: 9", Play.Get<TextMesh>("Counter_Record").text);
         Assert.Contains("analytics: Select_Hard_Mode", Play.Records());
 
