@@ -122,7 +122,7 @@ public class FieldGenerator : MonoSingleton<FieldGenerator>
     /// <summary>
     /// Последний список элементов, у которых был взаимный цвет
     /// </summary>
-    private List<FieldElement> _missmatchElement;
+    private List<FieldElement> _matchElements;
     
     /// <summary>
     /// Список элементов, которые не удаляются перед игрой, они заменяются на новые и отключаются по концу надписи game over
@@ -154,7 +154,7 @@ public class FieldGenerator : MonoSingleton<FieldGenerator>
         _tsFrame = _frame.GetComponent<TweenScaleSliced2dtk>();
         _frameBlink = _frame.GetComponent<Blink>();
         
-        _missmatchElement = new List<FieldElement>();
+        _matchElements = new List<FieldElement>();
         _gameoverElements = new FieldElement[4];
     }
     
@@ -329,7 +329,7 @@ public class FieldGenerator : MonoSingleton<FieldGenerator>
         _tsFrame.PlayForward();
         yield return new WaitForSeconds((_timeAfterShowFrame * 0.2f));
         int counter = 0;
-        _missmatchElement.Clear();
+        _matchElements.Clear();
         // Scans the 3x3 block around the tapped cell; the bounds check below drops neighbours
         // outside the grid, so a corner tap checks at most 3 neighbours and an inner tap 8.
         for (int tmpRow = row - 1; tmpRow < row + 2; tmpRow++)

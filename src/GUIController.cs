@@ -102,7 +102,7 @@ public class GUIController : MonoSingleton<GUIController>
         _gold = EncryptedPlayerPrefs.GetInt("Gold");
         // While some skins are still locked, the coin counter shows coins against the price of the
         // next skin; once every skin is open the format is reduced to the plain coin count.
-        if (!MonoSingleton<SkinManager>.Instance.OpenAllSkins())
+        if (!MonoSingleton<SkinManager>.Instance.AllSkinsOpen())
         {
             _counters[1].SetText(_gold, MonoSingleton<SkinManager>.Instance.getPriceSkin());
         }
@@ -201,7 +201,7 @@ public class GUIController : MonoSingleton<GUIController>
     public void UpdateGold(int addGold)
     {
         _gold += addGold;
-        if (!MonoSingleton<SkinManager>.Instance.OpenAllSkins())
+        if (!MonoSingleton<SkinManager>.Instance.AllSkinsOpen())
         {
             _counters[1].SetText(_gold, MonoSingleton<SkinManager>.Instance.getPriceSkin());
         }

@@ -371,7 +371,7 @@ public class SkinManager : MonoSingleton<SkinManager> {
         return res;
     }
 
-    public bool OpenAllSkins()
+    public bool AllSkinsOpen()
     {
         return _openSkins == _totalSkins;
     }
@@ -382,7 +382,7 @@ public class SkinManager : MonoSingleton<SkinManager> {
     /// </summary>
     public bool CheckNewSkin()
     {
-        if (OpenAllSkins())
+        if (AllSkinsOpen())
         {
             return false;
         }
