@@ -503,7 +503,7 @@ public class GUIController : MonoSingleton<GUIController>
             // waiting, timed 0.4 s after the settings menu closes.
             if (MonoSingleton<SkinManager>.Instance.CheckNewSkin() || MonoSingleton<GiftController>.Instance.CheckGift() || MonoSingleton<AdsController>.Instance.CheckVideo())
             {
-                MonoSingleton<SoundController>.Instance.PlayClip(14, MonoSingleton<SettingMenu>.Instance.DelayMenu + 0.4f);
+                MonoSingleton<SoundController>.Instance.PlayClip(SoundController.ESound.UiRevard, MonoSingleton<SettingMenu>.Instance.DelayMenu + 0.4f);
             }
             // The off-screen elements are restored only after the closing delay, so they do not
             // reappear under the settings menu as it animates out.
@@ -607,7 +607,7 @@ public class GUIController : MonoSingleton<GUIController>
     {
         if (MonoSingleton<SkinManager>.Instance.CheckNewSkin() || MonoSingleton<GiftController>.Instance.CheckGift() || MonoSingleton<AdsController>.Instance.CheckVideo())
         {
-            MonoSingleton<SoundController>.Instance.PlayClip(14, MonoSingleton<SettingMenu>.Instance.DelayMenu + 0.4f);
+            MonoSingleton<SoundController>.Instance.PlayClip(SoundController.ESound.UiRevard, MonoSingleton<SettingMenu>.Instance.DelayMenu + 0.4f);
         }
         MonoSingleton<GoldMenu>.Instance.ShowMenu(MonoSingleton<SkinMenu>.Instance.DelayMenu, true);
         MonoSingleton<GoldMenu>.Instance.ShowAddButton(MonoSingleton<SkinMenu>.Instance.DelayMenu);
@@ -688,7 +688,7 @@ public class GUIController : MonoSingleton<GUIController>
     {
         if (MonoSingleton<SkinManager>.Instance.CheckNewSkin() || MonoSingleton<GiftController>.Instance.CheckGift() || MonoSingleton<AdsController>.Instance.CheckVideo())
         {
-            MonoSingleton<SoundController>.Instance.PlayClip(14, MonoSingleton<SettingMenu>.Instance.DelayMenu + 0.4f);
+            MonoSingleton<SoundController>.Instance.PlayClip(SoundController.ESound.UiRevard, MonoSingleton<SettingMenu>.Instance.DelayMenu + 0.4f);
         }
         // The restore uses the settings menu delay while the menus reappear on the earn-coins menu
         // delay; if the two differ, the restore and the menus are out of step.

@@ -337,7 +337,7 @@ public class SkinManager : MonoSingleton<SkinManager> {
     {
         if (CheckNewSkin())
         {
-            SoundController.Instance.PlayClip(14, GameMenu.Instance.DelayMenu + 0.4f);
+            SoundController.Instance.PlayClip(SoundController.ESound.UiRevard, GameMenu.Instance.DelayMenu + 0.4f);
             return true;
         }
         return false;
