@@ -119,7 +119,7 @@ public class DeviceTests
         Play.Do("wait 0.1", "press Btn_Leaderboard", "wait 1");
         Assert.Equal(2, Play.Records().Count(r => r == "leaderboard: shown"));
 
-        Play.HardRound(2);
+        Play.HardRound(FieldElement.EState.Yellow);
         Play.Tap(0, 0);
         Play.Do("tap 1 0", "wait 1.3");
         Assert.Equal(Vector3.zero, GameObject.Find("LockCollider").transform.localPosition);
@@ -146,7 +146,7 @@ public class DeviceTests
         Assert.Equal(new[] { GUIColorize.Instance.flicker[1], GUIColorize.Instance.flicker[2], GUIColorize.Instance.flicker[0], GUIColorize.Instance.flicker[1] }, colours);
 
         Play.Do("press Btn_CloseSettings", "wait 1");
-        Play.Round(3);
+        Play.Round(FieldElement.EState.Green);
         Play.SetField("..../..../3333/3333/3433");
         MeshRenderer frame = Play.Get<MeshRenderer>("Frame");
         Play.Do("tap 0 1", "wait 1");

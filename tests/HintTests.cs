@@ -45,9 +45,9 @@ public class HintTests
     public void TheRedDotHintShowsWhenAnElementFirstTurnsRedUntilDismissed()
     {
         Play.Launch();
-        Play.Round(6);
+        Play.Round(FieldElement.EState.Violet);
         Play.Tap(0, 1);
-        Assert.Equal(7, (int)FieldGenerator.Instance.fieldElements[0, 1].State);
+        Assert.Equal(FieldElement.EState.Red, FieldGenerator.Instance.fieldElements[0, 1].State);
         Assert.NotNull(GameObject.Find("Help_RedDot"));
 
         Play.Do("press Btn_HideHelpRedDot", "wait 1");

@@ -9,7 +9,7 @@ public class LaunchTests
         Play.Launch();
         Assert.Equal(GUIController.Menu.MainMenu, GUIController.Instance.CurrentMenu);
         Assert.True(Commands.OnScreen("MainMenu") && Commands.OnScreen("ScoreMenu") && Commands.OnScreen("GoldMenu"));
-        Assert.Equal(6, Play.Pref("TotalSkins"));
+        Assert.Equal(GameScene.TotalSkins, Play.Pref("TotalSkins"));
         Assert.Equal(1, Play.Pref("SoundEnable"));
         Assert.Contains("ad: banner shown", Play.Records());
 

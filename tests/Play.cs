@@ -44,15 +44,15 @@ static class Play
     /// A normal round (the tutorial already played), with the field built; started with the mini
     /// play button where an offer has taken the big one's place.
     /// </summary>
-    public static void Round(int startingState = 1)
+    public static void Round(FieldElement.EState startingState = FieldElement.EState.Grey)
     {
         EncryptedPlayerPrefs.SetInt("TutorialGame", 1);
-        FieldGenerator.Instance.StartingState = (FieldElement.EState)startingState;
+        FieldGenerator.Instance.StartingState = startingState;
         Do(Commands.OnScreen("Btn_Play") ? "press Btn_Play" : "press Btn_PlayMini", "wait 3.5");
     }
 
     /// <summary>A normal round in hard mode, unlocked as a finished game unlocks it.</summary>
-    public static void HardRound(int startingState = 1)
+    public static void HardRound(FieldElement.EState startingState = FieldElement.EState.Grey)
     {
         EncryptedPlayerPrefs.SetInt("HardModeEnable", 1);
         Do("press Btn_Hard", "wait 1");

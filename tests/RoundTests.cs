@@ -50,7 +50,7 @@ public class RoundTests
     public void ARedElementClearsEveryNeighbourAndItself()
     {
         Play.Launch();
-        Play.Round(7);
+        Play.Round(FieldElement.EState.Red);
         Play.Tap(1, 1);
         Assert.Equal("..../...7/...7/...7/7777", Play.Field());
     }
@@ -59,7 +59,7 @@ public class RoundTests
     public void AColouredElementInTheTopRowEndsTheRoundAndTheMenusComeBack()
     {
         Play.Launch();
-        Play.HardRound(2);
+        Play.HardRound(FieldElement.EState.Yellow);
         Play.Tap(0, 0);
         Assert.Equal("..22/2.22/2222/3222", Play.Field());
         Play.Records();
