@@ -12,8 +12,7 @@ public class AlvaraPushPlatUnity3dPluginsDemo : MonoBehaviour {
 		Button_Style.fontSize = 30;
 		// If no font exists at Resources/Fonts/comic, this gives null and the skin's default font
 		// is used.
-		Font F = Resources.Load("Fonts/comic", typeof(Font)) as Font;
-		Button_Style.font = F;
+		Button_Style.font = Resources.Load("Fonts/comic", typeof(Font)) as Font;
 		Button_Style.normal.textColor = Color.white;
 		Button_Style.hover.textColor = Color.white;
 

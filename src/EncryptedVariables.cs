@@ -52,8 +52,7 @@ public class EncryptedVariables
         /// </summary>
         public SafeInt(int value = 0)
         {
-            System.Random rand = new System.Random();
-            offset = rand.Next(-1000, 1000);
+            offset = new System.Random().Next(-1000, 1000);
             this.value = value + offset;
         }
         public int GetValue()

@@ -353,11 +353,11 @@ public class GUIController : MonoSingleton<GUIController>
     }
     private void OnHardMode()
     {
-        // Hard mode stays locked until HardModeEnable is set; the native message is created only
-        // to show the alert, and its reference is not used.
+        // Hard mode stays locked until HardModeEnable is set; creating the native message shows
+        // the alert.
         if (SavingData.GetData("HardModeEnable", 0) == 0)
         {
-            var uiAlert = new MobileNativeMessage(_titleHardModeMessage, _messageHardModeMessage);
+            new MobileNativeMessage(_titleHardModeMessage, _messageHardModeMessage);
         }
         else
         {
@@ -667,7 +667,7 @@ public class GUIController : MonoSingleton<GUIController>
         // hard-mode alert.
         if (SavingData.GetData("HardModeEnable", 0) == 0)
         {
-            var uiAlert = new MobileNativeMessage(_titleHardModeMessage, _messageHardModeMessage);
+            new MobileNativeMessage(_titleHardModeMessage, _messageHardModeMessage);
         }
         else
         {

@@ -45,7 +45,7 @@ public class MainCamera : MonoSingleton<MainCamera> {
         _camera.orthographicSize = (_sizeMode == ESizeMode.Proportional ? anchorHeight : Screen.height) / 2f / pixelsToUnit;
         // The top-right viewport corner doubled gives the full width and height. This holds only
         // while the camera is centred on the world origin.
-        WorldSize = (Vector2)(Camera.main.ViewportToWorldPoint(new Vector3(1f, 1f, Camera.main.nearClipPlane)) * 2f);
+        WorldSize = Camera.main.ViewportToWorldPoint(new Vector3(1f, 1f, Camera.main.nearClipPlane)) * 2f;
     }
 
     public void SetBackgroundColor(int mode) {
